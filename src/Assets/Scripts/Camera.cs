@@ -1,0 +1,124 @@
+using UnityEngine;
+
+public class MainCamera : MonoBehaviour
+{
+    private Transform player;
+    public Vector2 MovePos = Vector2.zero;
+    private SpriteRenderer spriteBounds;
+    private float leftBound;
+
+
+    public float SmoothTimeX;
+    public float SmoothTimeY;
+    Vector2 velocity;
+    public Transform endmap;
+    public float horzExtent;
+
+    public bool LeftCamera;
+
+    public int currentCoins;
+
+    public bool MoveCamera;
+
+    float Right, Left, Top, Bottom;
+
+    public bool IsFly;
+    float FixPositonY;
+
+    Vector3 CameraPosition;
+    public bool IsShake;
+    float TimeDestroy = 0.3f, Shake = 0.05f;
+    bool ShakeRuning;
+
+    void Start()
+    {
+        player = GameObject.Find("Player").transform;
+
+        float vertExtent = Camera.main.orthographicSize;
+        horzExtent = vertExtent * Screen.width / Screen.height;
+
+        if (IsFly)
+        {
+            GameObject LimitMap = GameObject.Find("Limit Map");
+
+            Transform GetLimitRight = LimitMap.transform.FindChild("Limit Right");
+            Transform GetLimitLeft = LimitMap.transform.FindChild("Limit Left");
+            Transform GetLimitTop = LimitMap.transform.FindChild("Limit Top");
+            Transform GetLimitBottom = LimitMap.transform.FindChild("Limit Bottom");
+
+            Right = GetLimitRight.transform.position.x + horzExtent + GetLimitRight.GetComponent<BoxCollider2D>().size.x / 2;
+            Left = GetLimitLeft.transform.position.x - horzExtent - GetLimitLeft.GetComponent<BoxCollider2D>().size.x / 2;
+            Top = GetLimitTop.transform.position.y - vertExtent - GetLimitTop.GetComponent<BoxCollider2D>().size.y / 2;
+            Bottom = GetLimitBottom.transform.position.y + vertExtent + GetLimitBottom.GetComponent<BoxCollider2D>().size.y / 2;
+
+            FixPositonY = 2f;
+        }
+        else
+        {
+            spriteBounds = GameObject.Find("sky").GetComponentInChildren<SpriteRenderer>();
+            leftBound = horzExtent - spriteBounds.sprite.bounds.size.x / 2;
+
+            Right = leftBound - 7f;
+
+            Left = endmap.position.x - horzExtent;
+            Bottom = 0f;
+            Top = 1.9f;
+        }
+
+        currentCoins = Library.GetCoins();
+    }
+
+    void FixedUpdate()
+    {
+        if (!MoveCamera)
+        {
+            if (player != null)
+            {
+                float x_pos = 0;
+
+                if (LeftCamera)
+                {
+                    x_pos = horzExtent - player.GetComponent<SpriteRenderer>().bounds.size.x;
+                }
+
+                float posX = Mathf.SmoothDamp(transform.position.x, player.position.x + x_pos, ref velocity.x, SmoothTimeX);
+                float posY = Mathf.SmoothDamp(transform.position.y, player.position.y + FixPositonY, ref velocity.y, SmoothTimeY);
+
+                transform.position = new Vector3(posX, posY, -10f);
+            }
+            CameraPosition = transform.localPosition;
+
+            if (IsShake)
+            {
+                if (!ShakeRuning)
+                {
+                    ShakeRuning = true;
+                    Invoke("StopShake", TimeDestroy);
+                }
+                Vector3 RandomShake = Random.insideUnitSphere * Shake;
+                transform.localPosition = CameraPosition + RandomShake;
+            }
+
+            Vector3 pos = transform.position;
+            transform.position = new Vector3(
+                Mathf.Clamp(pos.x, Right, Left),
+                Mathf.Clamp(pos.y, Bottom, Top),
+                Mathf.Clamp(pos.z, -10, -10)
+            );
+        }
+        else
+        {
+            transform.position = new Vector3(MovePos.x, MovePos.y, -10f);
+        }
+    }
+    void StopShake()
+    {
+        ShakeRuning = IsShake = false;
+    }
+    public void ShakeCamera(float Shake, float timeDestroy)
+    {
+        TimeDestroy = timeDestroy;
+        this.Shake = Shake;
+        IsShake = true;
+    }
+}
