@@ -23,12 +23,12 @@ public class MainCamera : MonoBehaviour
     float Right, Left, Top, Bottom;
 
     public bool IsFly;
-    float FixPositonY;
+    float FixPositionY;
 
     Vector3 CameraPosition;
     public bool IsShake;
     float TimeDestroy = 0.3f, Shake = 0.05f;
-    bool ShakeRuning;
+    bool ShakeRunning;
 
     void Start()
     {
@@ -51,7 +51,7 @@ public class MainCamera : MonoBehaviour
             Top = GetLimitTop.transform.position.y - vertExtent - GetLimitTop.GetComponent<BoxCollider2D>().size.y / 2;
             Bottom = GetLimitBottom.transform.position.y + vertExtent + GetLimitBottom.GetComponent<BoxCollider2D>().size.y / 2;
 
-            FixPositonY = 2f;
+            FixPositionY = 2f;
         }
         else
         {
@@ -82,7 +82,7 @@ public class MainCamera : MonoBehaviour
                 }
 
                 float posX = Mathf.SmoothDamp(transform.position.x, player.position.x + x_pos, ref velocity.x, SmoothTimeX);
-                float posY = Mathf.SmoothDamp(transform.position.y, player.position.y + FixPositonY, ref velocity.y, SmoothTimeY);
+                float posY = Mathf.SmoothDamp(transform.position.y, player.position.y + FixPositionY, ref velocity.y, SmoothTimeY);
 
                 transform.position = new Vector3(posX, posY, -10f);
             }
@@ -90,9 +90,9 @@ public class MainCamera : MonoBehaviour
 
             if (IsShake)
             {
-                if (!ShakeRuning)
+                if (!ShakeRunning)
                 {
-                    ShakeRuning = true;
+                    ShakeRunning = true;
                     Invoke("StopShake", TimeDestroy);
                 }
                 Vector3 RandomShake = Random.insideUnitSphere * Shake;
@@ -113,7 +113,7 @@ public class MainCamera : MonoBehaviour
     }
     void StopShake()
     {
-        ShakeRuning = IsShake = false;
+        ShakeRunning = IsShake = false;
     }
     public void ShakeCamera(float Shake, float timeDestroy)
     {
