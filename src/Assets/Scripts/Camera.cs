@@ -41,15 +41,15 @@ public class MainCamera : MonoBehaviour
         {
             GameObject LimitMap = GameObject.Find("Limit Map");
 
-            Transform GetLimitRight = LimitMap.transform.FindChild("Limit Right");
-            Transform GetLimitLeft = LimitMap.transform.FindChild("Limit Left");
-            Transform GetLimitTop = LimitMap.transform.FindChild("Limit Top");
-            Transform GetLimitBottom = LimitMap.transform.FindChild("Limit Bottom");
+            Transform LimitRight = LimitMap.transform.FindChild("Limit Right");
+            Transform LimitLeft = LimitMap.transform.FindChild("Limit Left");
+            Transform LimitTop = LimitMap.transform.FindChild("Limit Top");
+            Transform LimitBottom = LimitMap.transform.FindChild("Limit Bottom");
 
-            Right = GetLimitRight.transform.position.x + horzExtent + GetLimitRight.GetComponent<BoxCollider2D>().size.x / 2;
-            Left = GetLimitLeft.transform.position.x - horzExtent - GetLimitLeft.GetComponent<BoxCollider2D>().size.x / 2;
-            Top = GetLimitTop.transform.position.y - vertExtent - GetLimitTop.GetComponent<BoxCollider2D>().size.y / 2;
-            Bottom = GetLimitBottom.transform.position.y + vertExtent + GetLimitBottom.GetComponent<BoxCollider2D>().size.y / 2;
+            Right = LimitRight.position.x + horzExtent + LimitRight.GetComponent<BoxCollider2D>().size.x / 2;
+            Left = LimitLeft.position.x - horzExtent - LimitLeft.GetComponent<BoxCollider2D>().size.x / 2;
+            Top = LimitTop.position.y - vertExtent - LimitTop.GetComponent<BoxCollider2D>().size.y / 2;
+            Bottom = LimitBottom.position.y + vertExtent + LimitBottom.GetComponent<BoxCollider2D>().size.y / 2;
 
             FixPositionY = 2f;
         }
