@@ -59,14 +59,12 @@ public class ConfigLevel : MonoBehaviour
     {
         for (int i = 0; i < Dames1.Length; i++)
         {
-            int TopDame = (int)((Dames1[i] / 100f) * (70 + Library.StartPlayer(NameCharacter) * 10));
-            Dames1[i] = TopDame;
+            Dames1[i] = (int)((Dames1[i] / 100f) * (70 + Library.StartPlayer(NameCharacter) * 10));
         }
 
         for (int i = 0; i < Dames2.Length; i++)
         {
-            int TopDame = (int)((Dames2[i] / 100f) * (70 + Library.StartPlayer(NameCharacter) * 10));
-            Dames2[i] = TopDame;
+            Dames2[i] = (int)((Dames2[i] / 100f) * (70 + Library.StartPlayer(NameCharacter) * 10));
         }
     }
     void GetLucky()
