@@ -52,7 +52,7 @@ public class ConfigLevel : MonoBehaviour
 
         GetConfigStar();
         GetLucky();
-        IntStar();
+        InitStar();
     }
 
     void GetConfigStar()
@@ -71,7 +71,7 @@ public class ConfigLevel : MonoBehaviour
     {
         Library.lucky = 11 - Library.StartPlayer(NameCharacter);
     }
-    void IntStar()
+    void InitStar()
     {
         if (Star != null)
         {
