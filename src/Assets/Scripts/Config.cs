@@ -15,7 +15,7 @@ public class Config : MonoBehaviour
         TCharacter.Add(Resources.Load("Gotenks", typeof(GameObject)) as GameObject);
         TCharacter.Add(Resources.Load("Ssjb Vegito", typeof(GameObject)) as GameObject);
 
-        GameObject g = new GameObject("Temp");
+        new GameObject("Temp");
         if (Active)
         {
             GameObject go = TCharacter[Library.GetCharacter()];
