@@ -19,7 +19,7 @@ public class Config : MonoBehaviour
         if (Active)
         {
             GameObject go = TCharacter[Library.GetCharacter()];
-            go = Instantiate(go, new Vector2(0, 0), go.transform.rotation) as GameObject;
+            go = Instantiate(go, Vector2.zero, go.transform.rotation) as GameObject;
             go = go.transform.GetChild(0).gameObject;
             go.transform.position = GameObject.Find("sp0").transform.position;
             if (IsFly)
