@@ -152,7 +152,7 @@ public class ADS : MonoBehaviour
                 Player.transform.position = Library.SavePosition;
                 Player.SetActive(true);
                 CountRevival++;
-                ctl.PlusRevival(CountRevival >= NumberRevival ? true : false);
+                ctl.PlusRevival(CountRevival >= NumberRevival);
             }
             else
             {
